@@ -93,7 +93,7 @@ public class CameraMotion : MonoBehaviour
                 if(Pstate == playerState.onFree)                            // Click to change state from onFree to another state.
                 {
                     // A CPU can only go in while the socket reports Open.
-                    if(hit.transform.tag == "SocketCPU" && grab == Grab.CPU && mainboardController.SocketCPUStatus == SocketStatus.Open)  
+                    if(hit.transform.tag == "SocketCPU" && grab == Grab.CPU && mainboardController.SocketCPUStatus == MainboardController.Status.On)  
                     {                                                           // Install CPU      
                         var CPUmove = hit.transform.GetComponent<CPUMovement>();
                         
