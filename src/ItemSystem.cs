@@ -47,7 +47,7 @@ public class ItemSystem : MonoBehaviour
 
     void useItem()
     {
-        PlayerManager.instance.ChangeState(playerState.onMainboard);
+        PlayerManager.instance.ChangeState(playerState.onFree);
         // The install clicks in CameraMotion match on this grab type.
         PlayerManager.instance.ChangeGrab(HeaderText);
         UISetting.instace.CloseInven();
