@@ -68,7 +68,7 @@ namespace UnityEngine
         {
             foreach (GameObject go in objects.Where(go => !go.Root().kept)) go.destroyed = true;
             Sweep();
-            Print("scene " + scene);
+            Output("scene " + scene);
             Scenes[scene]();
         }
 
@@ -102,19 +102,14 @@ namespace UnityEngine
         }
 
         /// <summary>Runs a callback as Unity does: an exception is reported and the frame goes on.</summary>
-        public static void Guard(Action action)
+        static void Guard(Action action)
         {
             try { action(); }
             catch (Exception e)
             {
                 if (e is TargetInvocationException && e.InnerException != null) e = e.InnerException;
-                Print("error " + e.GetType().Name + ": " + e.Message);
+                Output("error " + e.GetType().Name + ": " + e.Message);
             }
-        }
-
-        internal static void Print(string line)
-        {
-            Output(line);
         }
 
         static void Sweep()

@@ -144,7 +144,7 @@ namespace UnityEngine
         public float volume, pitch, spatialBlend;
         public bool loop;
 
-        public void Play() => Engine.Print("sound " + clip?.name);
+        public void Play() => Engine.Output("sound " + clip?.name);
     }
 
     public enum CursorMode
@@ -154,13 +154,13 @@ namespace UnityEngine
 
     public static class Cursor
     {
-        public static void SetCursor(Texture2D texture, Vector2 hotspot, CursorMode cursorMode) => Engine.Print("cursor " + texture?.name);
+        public static void SetCursor(Texture2D texture, Vector2 hotspot, CursorMode cursorMode) => Engine.Output("cursor " + texture?.name);
     }
 
     public static class Debug
     {
-        public static void Log(object message) => Engine.Print("log " + message);
-        public static void LogWarning(object message) => Engine.Print("warning " + message);
+        public static void Log(object message) => Engine.Output("log " + message);
+        public static void LogWarning(object message) => Engine.Output("warning " + message);
     }
 
     public static class Application
@@ -168,7 +168,7 @@ namespace UnityEngine
         public static void Quit()
         {
             Engine.QuitRequested = true;
-            Engine.Print("quit");
+            Engine.Output("quit");
         }
     }
 
