@@ -137,12 +137,13 @@ namespace UnityEngine
             if (method != null) Guard(() => method.Invoke(b, null));
         }
 
-        /// <summary>Copies an object with its children and components. References into the copied
-        /// hierarchy move to the copies; fields marked NonSerialized keep their fresh values.</summary>
-        internal static GameObject Clone(GameObject original)
+        /// <summary>Copies an object with its children and components, at its local pose under parent.
+        /// References into the copied hierarchy move to the copies; fields marked NonSerialized keep
+        /// their fresh values.</summary>
+        internal static GameObject Clone(GameObject original, Transform parent)
         {
             var map = new Dictionary<Object, Object>();
-            GameObject copy = CloneTree(original, null, map);
+            GameObject copy = CloneTree(original, parent, map);
             copy.name = original.name + "(Clone)";
             foreach (KeyValuePair<Object, Object> pair in map)
             {

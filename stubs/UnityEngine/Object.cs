@@ -12,16 +12,12 @@ namespace UnityEngine
 
         public static GameObject Instantiate(GameObject original, Transform parent)
         {
-            GameObject copy = Engine.Clone(original);
-            copy.transform.SetParent(parent);
-            copy.transform.localPosition = original.transform.localPosition;
-            copy.transform.localRotation = original.transform.localRotation;
-            return copy;
+            return Engine.Clone(original, parent);
         }
 
         public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation)
         {
-            GameObject copy = Engine.Clone(original);
+            GameObject copy = Engine.Clone(original, null);
             copy.transform.position = position;
             copy.transform.rotation = rotation;
             return copy;
