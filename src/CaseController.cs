@@ -73,7 +73,7 @@ public class CaseController : MonoBehaviour
             if(isCaseOpen)
             {
                 knotCaseBut.enabled = true;
-                installPSUBut.enabled = true;
+                installPSUBut.enabled = !isInstalling;
             }   
             else
             {

@@ -52,8 +52,8 @@ public class CaseMovement : MonoBehaviour
         if(lockRotate && pickUP) return;
         transform.position = Vector3.MoveTowards(transform.position , transformto.position , moveSpeed * Time.deltaTime);
         Vector3 dir = transformto.position - transform.position;
-        // Rotation eases only until the position arrives, so it can stop short of full alignment.
-        if(dir != Vector3.zero)
+        // Rotation eases on after the position arrives, until the case faces the target's way.
+        if(dir != Vector3.zero || transform.rotation != transformto.rotation)
         {
             dir = dir.normalized;
             transform.rotation = Quaternion.Slerp(transform.rotation,

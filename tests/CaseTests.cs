@@ -29,6 +29,15 @@ public class CaseTests
     }
 
     [Fact]
+    public void Psu_WaitsWhileTheBoardIsOnItsWay_SoBothPathsEnd()
+    {
+        var lines = Play.Run(Play.BoardDone + "click Case\nwait 2\nbutton Cover\nbutton Standoffs\nwait 0.1\n"
+            + "button InstallMB\nwait 0.2\nbutton InstallPSU\nwait 5\nshow Mainboard\nshow PSU\nbutton InstallPSU\nwait 5\nshow PSU\n");
+        Play.Ordered(lines, "Mainboard active=True pos=(3.30, 0.20, -5.60)", "PSU active=True pos=(1.80, -1.50, -8.00)",
+            "PSU active=True pos=(1.80, -1.20, -5.50)");
+    }
+
+    [Fact]
     public void Results_ShowSuccessAndTheFrozenTime_AndEscapeGoesToTheMenu()
     {
         var lines = Play.Run(Play.Assembled + "button IO\nbutton Cover\nwait 0.5\nshow Status\nshow Clock\nshow Time\nwait 2\nshow Clock\n"
