@@ -22,7 +22,7 @@ public class CaseTests
     [Fact]
     public void Assembly_PutsInStandoffs_ThePsu_AndTheFinishedBoard()
     {
-        var lines = Play.Run(Play.BoardDone + "click Case\nwait 2\nbutton Cover\nbutton Standoffs\nwait 0.1\nshow InstallMB\n"
+        var lines = Play.Run(Play.CaseReady + "show InstallMB\n"
             + "button InstallPSU\nwait 5\nshow PSU\nbutton InstallMB\nwait 5\nshow Mainboard\n");
         Play.Ordered(lines, "sound Skol", "InstallMB active=True", "PSU active=True pos=(1.80, -1.20, -5.50)",
             "Mainboard active=True pos=(3.30, 0.20, -5.60)");
@@ -31,8 +31,8 @@ public class CaseTests
     [Fact]
     public void Psu_WaitsWhileTheBoardIsOnItsWay_SoBothPathsEnd()
     {
-        var lines = Play.Run(Play.BoardDone + "click Case\nwait 2\nbutton Cover\nbutton Standoffs\nwait 0.1\n"
-            + "button InstallMB\nwait 0.2\nbutton InstallPSU\nwait 5\nshow Mainboard\nshow PSU\nbutton InstallPSU\nwait 5\nshow PSU\n");
+        var lines = Play.Run(Play.CaseReady + "button InstallMB\nwait 0.2\nbutton InstallPSU\nwait 5\nshow Mainboard\nshow PSU\n"
+            + "button InstallPSU\nwait 5\nshow PSU\n");
         Play.Ordered(lines, "Mainboard active=True pos=(3.30, 0.20, -5.60)", "PSU active=True pos=(1.80, -1.50, -8.00)",
             "PSU active=True pos=(1.80, -1.20, -5.50)");
     }

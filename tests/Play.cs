@@ -16,8 +16,8 @@ static class Play
         + "click Silicon\nwait 1\n";
     public const string BoardDone = PasteOn + "click Mainboard\nwait 1\nbutton Inventory\nbutton Use FAN\nclick FanCPU\nkey E\nkey F\nwait 2\n"
         + "click M2Knot\nclick Mainboard\nwait 1\nbutton Inventory\nbutton Use M2\nclick M2Zone\nkey F\nwait 1\nkey Space\nwait 2\n";
-    public const string Assembled = BoardDone + "click Case\nwait 2\nbutton Cover\nbutton Standoffs\nwait 0.1\n"
-        + "button InstallPSU\nwait 5\nbutton InstallMB\nwait 5\n";
+    public const string CaseReady = BoardDone + "click Case\nwait 2\nbutton Cover\nbutton Standoffs\nwait 0.1\n";
+    public const string Assembled = CaseReady + "button InstallPSU\nwait 5\nbutton InstallMB\nwait 5\n";
 
     public static List<string> Run(string commands)
     {
