@@ -20,7 +20,7 @@ public class CPUMovement : MonoBehaviour
     /// Net quarter turns: Q subtracts one and E adds one. E, Q, E leaves 1. The count is not
     /// wrapped, so only a net of exactly one E press passes.
     /// </summary>
-    int num;
+    int quarterTurns;
     void Start()
     {
         CPUControl = false;
@@ -42,12 +42,12 @@ public class CPUMovement : MonoBehaviour
         if(Input.GetKeyDown(KeyCode.Q))
         {
             CPUZone.transform.Rotate(0f,0f,-90f,Space.World);
-            num--;
+            quarterTurns--;
         }
         if(Input.GetKeyDown(KeyCode.E))
         {
             CPUZone.transform.Rotate(0f,0f,90f,Space.World);
-            num++;
+            quarterTurns++;
         }
         if(Input.GetKeyDown(KeyCode.F))
         {
@@ -59,7 +59,7 @@ public class CPUMovement : MonoBehaviour
             PlayerManager.instance.ChangeGrab(Grab.Free);
             AudioManager.ins.Play("CPU");
             // Any count other than 1 ends the run as failed.
-            if(num == 1)
+            if(quarterTurns == 1)
             {
                 mainboardController.ChangeCPUinstallStatus(true,true);
                 InventoryManager.instance.UseItem(Grab.CPU);

@@ -211,11 +211,11 @@ public class CaseController : MonoBehaviour
     /// mainboard flag first (else the PSU flag) and resets posi. With 3 points posi goes 0, 1, 2,
     /// then 3 parents to point 2.
     /// </summary>
-    void MoveTowards(Transform[] transformto ,Transform MBObj)
+    void MoveTowards(Transform[] transformto ,Transform obj)
     {
         if(posi >= transformto.Length)
         {
-            MBObj.SetParent(transformto[transformto.Length - 1]);
+            obj.SetParent(transformto[transformto.Length - 1]);
             if(isInstalling)
             {
                 isInstalling = false;
@@ -228,10 +228,10 @@ public class CaseController : MonoBehaviour
         }else
         {
             
-            MBObj.transform.position = Vector3.MoveTowards(MBObj.transform.position  , transformto[posi].position , 3f * Time.deltaTime); 
-            Vector3 dir = transformto[posi].position - MBObj.transform.position;
+            obj.transform.position = Vector3.MoveTowards(obj.transform.position  , transformto[posi].position , 3f * Time.deltaTime); 
+            Vector3 dir = transformto[posi].position - obj.transform.position;
             dir = dir.normalized;
-            MBObj.transform.rotation = Quaternion.Slerp(MBObj.transform.rotation,
+            obj.transform.rotation = Quaternion.Slerp(obj.transform.rotation,
             transformto[posi].rotation,5f * Time.deltaTime);
 
             // Vector3.MoveTowards lands exactly on the target once within one step, so this

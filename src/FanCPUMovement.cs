@@ -20,7 +20,7 @@ public class FanCPUMovement : MonoBehaviour
     /// <summary>
     /// Net quarter turns, as in CPUMovement. Only exactly 1 counts as correct.
     /// </summary>
-    int num;
+    int quarterTurns;
 
     bool place;
     // Start is called before the first frame update
@@ -33,13 +33,13 @@ public class FanCPUMovement : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        ControlCPU();
+        ControlFan();
 
         if(onPlayMove)
         {
             if(!place)
                 MoveTowards(MoveTo);
-            else if(place && num != 1) 
+            else if(place && quarterTurns != 1) 
             {
                 // Played every frame while the fan returns.
                 AudioManager.ins.Play("Wrong");
@@ -49,30 +49,30 @@ public class FanCPUMovement : MonoBehaviour
         
     }
 
-    void ControlCPU()
+    void ControlFan()
     {
         if(!FanControl) return;
 
         if(Input.GetKeyDown(KeyCode.Q))
         {
             transform.Rotate(0f,0f,-90f,Space.World);
-            num--;
+            quarterTurns--;
             // Returning here means only one key is handled per frame.
             return;
         }
         if(Input.GetKeyDown(KeyCode.E))
         {
              transform.Rotate(0f,0f,90f,Space.World);
-             num++;
+             quarterTurns++;
              return;
         }
         if(Input.GetKeyDown(KeyCode.F))
         {
-            // F starts the move whatever num is. Only num == 1 records the install and gives
-            // control back.
+            // F starts the move whatever quarterTurns is. Only quarterTurns == 1 records the install
+            // and gives control back.
             onPlayMove = true;
             
-            if(num == 1)
+            if(quarterTurns == 1)
             {
                 mainboardController.ChangeFaninstallStatus(true,true);
                 FanControl = false;
@@ -107,8 +107,8 @@ public class FanCPUMovement : MonoBehaviour
     {
         instant.transform.position = Vector3.MoveTowards(instant.transform.position , transformto.position , moveSpeed * Time.deltaTime);
         Vector3 dir = transformto.position - instant.transform.position;
-        // Arriving at MoveTo with num == 1 changes no flag, so the fan keeps targeting MoveTo.
-        // Wrong turns set place and head back, and reaching SpawnOn stops the move.
+        // Arriving at MoveTo with quarterTurns == 1 changes no flag, so the fan keeps targeting
+        // MoveTo. Wrong turns set place and head back, and reaching SpawnOn stops the move.
         if(dir == Vector3.zero)
         {
             if(place)
@@ -117,7 +117,7 @@ public class FanCPUMovement : MonoBehaviour
                 onPlayMove = false;
 
             }
-            else if(num != 1)
+            else if(quarterTurns != 1)
             {
                 place = true;
             }

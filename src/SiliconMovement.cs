@@ -40,7 +40,7 @@ public class SiliconMovement : MonoBehaviour
 
     public void onPressing(){
         // count is never refilled, so later presses do not extend the sound.
-        delay();
+        startCountdown();
         animator.gameObject.SetActive(true);
         animator.SetBool("pressSilicon",true);
     }
@@ -49,7 +49,7 @@ public class SiliconMovement : MonoBehaviour
         animator.SetBool("pressSilicon",false);
     }
 
-    void delay(){
+    void startCountdown(){
         countdown=true;
     }
 }
