@@ -72,9 +72,8 @@ public class CPUMovement : MonoBehaviour
     public void InstantCPU()
     {
         UISetting.instace.ShowCancelInven(false); 
-        GameObject cpu = Instantiate(instantObj,spawnPosi);
+        CPUObj = Instantiate(instantObj,spawnPosi);
         CameraMotion.instance.SetControl();
-        CPUObj = cpu;
 
         CPUControl = true;
 

@@ -58,8 +58,7 @@ public class CameraMotion : MonoBehaviour
                     if(PlayerManager.instance.state == playerState.onFree)
                     {
                         var MB = hit.transform.GetComponent<MainboardMovemonet>();               // PickUp mainboard
-                        var mb = hit.transform.GetComponent<MainboardController>();
-                        this.mainboardController = mb;
+                        this.mainboardController = hit.transform.GetComponent<MainboardController>();
                         
                         PlayerManager.instance.ChangeState(playerState.onMainboard);
                         PlayerManager.instance.ChangeGrab(Grab.Free);
@@ -73,8 +72,7 @@ public class CameraMotion : MonoBehaviour
                     if(PlayerManager.instance.state == playerState.onFree)
                     {
                         var CM = hit.transform.GetComponent<CaseMovement>();                  // PickUp Case
-                        var ccontroller = hit.transform.GetComponent<CaseController>();
-                        this.caseController = ccontroller;
+                        this.caseController = hit.transform.GetComponent<CaseController>();
 
                         PlayerManager.instance.ChangeState(playerState.onCase);
                         PlayerManager.instance.ChangeGrab(Grab.Free);

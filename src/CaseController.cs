@@ -149,7 +149,7 @@ public class CaseController : MonoBehaviour
     {
         isKnotCaseInstall = true;
         instantKnotCase = Instantiate(prefKnotCase,knotCaseSpawner.position,knotCaseSpawner.rotation);
-        instantKnotCase.gameObject.transform.SetParent(knotCaseSpawner);
+        instantKnotCase.transform.SetParent(knotCaseSpawner);
         knotCaseAnim = instantKnotCase.GetComponent<Animator>();
         AudioManager.ins.Play("Skol");
         knotCaseAnim.SetBool("state",true);
@@ -228,10 +228,10 @@ public class CaseController : MonoBehaviour
         }else
         {
             
-            obj.transform.position = Vector3.MoveTowards(obj.transform.position  , transformto[posi].position , 3f * Time.deltaTime); 
-            Vector3 dir = transformto[posi].position - obj.transform.position;
+            obj.position = Vector3.MoveTowards(obj.position  , transformto[posi].position , 3f * Time.deltaTime); 
+            Vector3 dir = transformto[posi].position - obj.position;
             dir = dir.normalized;
-            obj.transform.rotation = Quaternion.Slerp(obj.transform.rotation,
+            obj.rotation = Quaternion.Slerp(obj.rotation,
             transformto[posi].rotation,5f * Time.deltaTime);
 
             // Vector3.MoveTowards lands exactly on the target once within one step, so this

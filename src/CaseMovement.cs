@@ -55,7 +55,6 @@ public class CaseMovement : MonoBehaviour
         // Rotation eases on after the position arrives, until the case faces the target's way.
         if(dir != Vector3.zero || transform.rotation != transformto.rotation)
         {
-            dir = dir.normalized;
             transform.rotation = Quaternion.Slerp(transform.rotation,
             transformto.rotation,rotateSpeed * Time.deltaTime); 
         }

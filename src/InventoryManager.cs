@@ -58,7 +58,7 @@ public class InventoryManager : MonoBehaviour
             // grab is still reset.
             if(instantLists[i].Type == itemdel)
             {
-                Destroy(instantLists[i].instant.gameObject);
+                Destroy(instantLists[i].instant);
                 // The break right after RemoveAt stops the loop from running over shifted indexes.
                 instantLists.RemoveAt(i);
                 break;

@@ -54,8 +54,8 @@ public class MainboardController : MonoBehaviour
 
     private void Start()
     {
-        FanZone.gameObject.SetActive(false);
-        SiliconZone.gameObject.SetActive(false);
+        FanZone.SetActive(false);
+        SiliconZone.SetActive(false);
         // The M.2 slot stays unclickable until EnableM2Zone opens it.
         slotM2.GetComponent<BoxCollider>().enabled = false;
         // Takes the manager's array, so RAM status changes here are seen through SlotRam.
@@ -180,7 +180,7 @@ public class MainboardController : MonoBehaviour
     }
     public void EnableSilicon()
     {
-        SiliconZone.gameObject.SetActive(true);
+        SiliconZone.SetActive(true);
     }
 
     public void EnableM2Zone(bool isOpen)
@@ -192,8 +192,8 @@ public class MainboardController : MonoBehaviour
     {
         isInstallSilicon = true;
         // Blocks a second paste application and opens the cooler step.
-        SiliconZone.gameObject.GetComponent<BoxCollider>().enabled = false;
-        FanZone.gameObject.SetActive(true);
+        SiliconZone.GetComponent<BoxCollider>().enabled = false;
+        FanZone.SetActive(true);
     }
 
 }

@@ -76,8 +76,6 @@ public class MainboardMovemonet : MonoBehaviour
         Vector3 move = transformto.position - transform.position;
         if (move != Vector3.zero || transform.rotation != transformto.rotation)
         {
-            move = move.normalized;
-
             // The eased turn covers a fraction rotateSpeed * deltaTime (0.2 at 50 fps) and goes on
             // after the board arrives, until it faces the target's way.
             transform.rotation = Quaternion.Slerp(transform.rotation, transformto.rotation, rotateSpeed * Time.deltaTime);

@@ -11,7 +11,7 @@ public class SiliconMovement : MonoBehaviour
     void Start()
     {
         // Hidden until the first press; onPressing makes it visible.
-        animator.gameObject.SetActive(false); ;   
+        animator.gameObject.SetActive(false);   
     }
 
     // Update is called once per frame

@@ -19,7 +19,7 @@ public class UISetting : MonoBehaviour
         // Everything starts hidden; checkState and Update reveal them.
         inventoryButton.gameObject.SetActive(false);
         backButton.gameObject.SetActive(false);
-        inventoryUI.gameObject.SetActive(false);
+        inventoryUI.SetActive(false);
         cancelUI.gameObject.SetActive(false);
         inventoryButton.onClick.AddListener(showUI);
         backButton.onClick.AddListener(back);
@@ -78,7 +78,7 @@ public class UISetting : MonoBehaviour
         if (!CameraMotion.instance.GetControl()){
             return;
         }
-        inventoryUI.gameObject.SetActive(false);
+        inventoryUI.SetActive(false);
     }
 
     public void ShowCancelInven(bool isShow){
