@@ -31,7 +31,7 @@ public class MainboardMovemonet : MonoBehaviour
             if (PickUp)
             {
                 if (Input.GetKeyDown(KeyCode.L)){
-                    lockRotate = lockRotate ? false : true;
+                    lockRotate = !lockRotate;
                 }
                 if (backTrans != null)
                 {
@@ -67,7 +67,7 @@ public class MainboardMovemonet : MonoBehaviour
     void MoveTowards(Transform transformto)
     {
         // The L lock only freezes a held board, never one returning home.
-        if (lockRotate == true && PickUp == true){
+        if (lockRotate && PickUp){
             return;
         }
         // Moves at most moveSpeed * deltaTime per frame, e.g. 10 * 0.02 = 0.2 units at 50 fps.

@@ -69,7 +69,7 @@ public class SlotRamManager : MonoBehaviour
         bool status = SlotRam[i].GripStatus;
         // An open grip closes with slotStatus 2. A closed grip opens with 1, unless the slot is
         // installed.
-        if (status == true){
+        if (status){
             AudioManager.ins.Play("GripRam");
             animator.SetInteger("slotStatus",2);
         }else{
